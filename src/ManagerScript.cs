@@ -111,7 +111,7 @@ public class ManagerScript : MonoBehaviour
 		{
 			Application.LoadLevel("Game Over");
 			PlayerPrefs.SetString("GameOver", "LevelComplete");
-			PlayerPrefs.SetInt("Earning", this.totalScore);
+			PlayerPrefs.SetInt("Earning", this.score);
 			this.TotalScore();
 			PlayerPrefs.SetInt("Levels", this.score);
 			PlayerPrefs.SetInt("Level", Application.loadedLevel);
