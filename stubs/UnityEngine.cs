@@ -19,6 +19,7 @@ namespace UnityEngine
 			PlayerPrefs.values.Clear();
 			Time.time = 0f;
 			Time.timeScale = 1f;
+			Application.quit = false;
 		}
 
 		// Destroys and a level load take effect at the end of the frame.
