@@ -193,7 +193,7 @@ namespace UnityEngine
 		public static bool GetKey(KeyCode key) => held.Contains(key);
 	}
 
-	public enum RuntimePlatform { LinuxPlayer, Android }
+	public enum RuntimePlatform { Android }
 
 	public static class Application
 	{
