@@ -45,7 +45,7 @@ public class MainMenu : MonoBehaviour
 			this.buttonFunctions(this.hit);
 		}
 		// Escape slides the exit dialog to y -10 and shows trans.
-		if (Input.GetKey(KeyCode.Escape))
+		if (Input.GetKeyDown(KeyCode.Escape))
 		{
 			iTween.MoveTo(this.exitDialog, iTween.Hash(new object[]
 			{

@@ -188,9 +188,9 @@ namespace UnityEngine
 	{
 		public static Vector3 mousePosition;
 		public static bool mouseUp;
-		public static HashSet<KeyCode> held = new HashSet<KeyCode>();
+		public static HashSet<KeyCode> down = new HashSet<KeyCode>();
 		public static bool GetMouseButtonUp(int button) => mouseUp;
-		public static bool GetKey(KeyCode key) => held.Contains(key);
+		public static bool GetKeyDown(KeyCode key) => down.Contains(key);
 	}
 
 	public enum RuntimePlatform { Android }

@@ -74,9 +74,9 @@ public class MenuTests
 	[Fact]
 	public void EscapeShowsTheExitDialog()
 	{
-		Input.held.Add(KeyCode.Escape);
+		Input.down.Add(KeyCode.Escape);
 		Frame(0f);
-		Input.held.Clear();
+		Input.down.Clear();
 		True(menu.trans.activeSelf);
 		Slides(-10f, 1f);
 	}
