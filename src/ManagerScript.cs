@@ -90,7 +90,7 @@ public class ManagerScript : MonoBehaviour
 		this.LevelComplete();
 		PlayerPrefs.SetInt("Level", this.score);
 		PlayerPrefs.SetInt("Earning", this.totalScore);
-		this.Timming();
+		this.Timing();
 		PlayerPrefs.SetInt("Time", this.gameTime);
 		this.timebar.text = this.gameTime.ToString();
 		if (this.gameTime == 0)
@@ -124,7 +124,7 @@ public class ManagerScript : MonoBehaviour
 		this.coin++;
 	}
 
-	private void Timming()
+	private void Timing()
 	{
 		base.StartCoroutine("PopUp");
 		this.time -= Time.deltaTime;
