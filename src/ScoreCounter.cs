@@ -19,14 +19,14 @@ public class ScoreCounter : MonoBehaviour {
 
     }
 
-    void OnTriggerEnter(Collider yes){
+    void OnTriggerEnter(Collider other){
         // Only objects named exactly "coin" count.
-        if (yes.gameObject.name == "coin") {
+        if (other.gameObject.name == "coin") {
             Scorer.Score ();
             Scorer.CoinCounter ();
             audio.PlayOneShot (Clip, 0.7F);
             // Sound plays on this object, so destroying the coin won't cut it short.
-            Destroy (yes.gameObject);
+            Destroy (other.gameObject);
         }
     }
 }

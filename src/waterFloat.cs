@@ -5,8 +5,8 @@ public class waterFloat : MonoBehaviour {
 	private bool isInWater;
 	public float UpwardForce = 12.72f;
 	
-	void OnTriggerEnter(Collider collidier){
-		if (collidier.gameObject.tag == "water") {
+	void OnTriggerEnter(Collider other){
+		if (other.gameObject.tag == "water") {
 			isInWater = true;
 			rigidbody.drag = 5;
 			// Each entry into water starts a separate five-second timer.
