@@ -7,7 +7,7 @@ public class Damaged : MonoBehaviour
 	{
 	}
 
-	private IEnumerator MyCoroutine()
+	private IEnumerator LoadGameOver()
 	{
 		yield return new WaitForSeconds(3f);
 		Application.LoadLevel("Game Over");
@@ -23,7 +23,7 @@ public class Damaged : MonoBehaviour
 		// Matches by exact object name; each contact starts another three-second game-over wait.
 		if (col.gameObject.name == "Daylight Simple Water")
 		{
-			base.StartCoroutine(this.MyCoroutine());
+			base.StartCoroutine(this.LoadGameOver());
 		}
 	}
 }
